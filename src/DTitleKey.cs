@@ -25,17 +25,17 @@ public class DTitleKey : MonoBehaviour, IPointerDownHandler
 	bool on
 	{
 		get { return on_; }
-		// The textures are swapped: a pressed key shows offTex, a released key shows onTex.
+		// A pressed key shows onTex, a released key shows offTex.
 		set
 		{
 			on_ = value;
 			if (!on_)
 			{
-				img.texture = onTex;
+				img.texture = offTex;
 			}
 			else
 			{
-				img.texture = offTex;
+				img.texture = onTex;
 			}
 		}
 	}
