@@ -1,16 +1,22 @@
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 
 // Each test starts the example's host afresh on the title, with its own PlayerPrefs folder
-public abstract class HostTest
+public abstract class HostTest : IDisposable
 {
+	readonly string prefs;
+
 	protected HostTest()
 	{
-		string prefs = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid())).FullName;
+		prefs = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid())).FullName;
 		Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", prefs);
 		Host.Start();
+	}
+
+	public void Dispose()
+	{
+		Directory.Delete(prefs, true);
 	}
 
 	protected static string Run(params string[] commands)
