@@ -29,13 +29,13 @@ public static class Scenes
 		GameObject mainMenu = Make("MainMenu", 0, 0);
 		GameObject songLoaders = Make("SongLoaders", 0, 0);
 		string[] notes = { "C", "D", "E", "F", "G", "A", "B" };
-		string[] scenes = { "Songs", "DNotes", "DMidi", "Piano" };
+		string[] labels = { "Songs", "DNotes", "DMidi", "Piano", null, null, null };
 		for (int i = 0; i < notes.Length; i++)
 		{
-			DTitleKey key = TitleKey(mainMenu, mainMenu, songLoaders, i, notes[i], i < 4 ? scenes[i] : null);
+			DTitleKey key = TitleKey(mainMenu, mainMenu, songLoaders, i, notes[i], labels[i]);
 			key.songLoader = i == 0;
-			key.sceneToLoad = i > 0 && i < 4 ? scenes[i] : null;
-			key.idleKey = i >= 4;
+			key.sceneToLoad = i > 0 ? labels[i] : null;
+			key.idleKey = labels[i] == null;
 		}
 		string[] songs = { "JingleBells", "OdeToJoy", "MerryXmas", "Wenceslas", "Back" };
 		for (int i = 0; i < songs.Length; i++)
@@ -83,9 +83,9 @@ public static class Scenes
 		{
 			GameObject rowObject = Make("Row " + row, 0, 600 + 82 * row, player);
 			controller.keys[row] = rowObject.transform;
-			foreach (string name in names)
+			for (int k = 0; k < names.Length; k++)
 			{
-				GameObject hex = Make(name, 67 + 135 * System.Array.IndexOf(names, name), 0, rowObject);
+				GameObject hex = Make(names[k], 67 + 135 * k, 0, rowObject);
 				DKey key = hex.AddComponent<DKey>();
 				key.clip = clip;
 				key.explode = explode;

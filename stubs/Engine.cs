@@ -596,8 +596,9 @@ namespace UnityEngine
 		// release on the same object clicks its Button
 		internal static void PointerEvents()
 		{
+			if (Input.mouseButtonHeld == Input.wasHeld) return;
 			GameObject under = Under<Component>(Input.mousePosition)?.gameObject;
-			if (Input.mouseButtonHeld && !Input.wasHeld)
+			if (Input.mouseButtonHeld)
 			{
 				pressed = under;
 				EventSystems.PointerEventData data = new EventSystems.PointerEventData { position = Input.mousePosition };
@@ -606,7 +607,7 @@ namespace UnityEngine
 					handler.OnPointerDown(data);
 				}
 			}
-			else if (!Input.mouseButtonHeld && Input.wasHeld && under != null && under == pressed)
+			else if (under != null && under == pressed)
 			{
 				under.GetComponent<UI.Button>()?.Click();
 			}
