@@ -46,6 +46,7 @@ public static class Host
 				Input.keysHeld.Add(KeyCode.Escape);
 				Frame();
 				Input.keysHeld.Clear();
+				Frame();
 				break;
 			case "wait":
 				for (float t = 0; t < float.Parse(words[1]) - 0.001f; t += Time.deltaTime) Frame();

@@ -27,7 +27,7 @@ public class DBackHandler : MonoBehaviour
 	// Update is called once per frame
 	void Update() 
 	{
-		if(Input.GetKey(KeyCode.Escape))
+		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			if (Application.loadedLevel != 0)
 			{

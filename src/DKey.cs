@@ -83,7 +83,7 @@ public class DKey : MonoBehaviour, IPointerDownHandler {
 		{
 			player.PlayOneShot(clip);
 
-			// Each step multiplies pitch by 1.05946, one semitone, so D at +3 plays at about 1.189
+			// Each step multiplies pitch by 1.05946, one semitone, so D at +2 plays at about 1.122
 			// times the clip's rate.
 			if (note == "A")
 			{
@@ -99,39 +99,39 @@ public class DKey : MonoBehaviour, IPointerDownHandler {
 			}
 			else if (note == "C")
 			{
-				player.pitch = Mathf.Pow(1.05946f,1);
+				player.pitch = Mathf.Pow(1.05946f,0);
 			}
 			else if (note == "C#")
 			{
-				player.pitch = Mathf.Pow(1.05946f,2);
+				player.pitch = Mathf.Pow(1.05946f,1);
 			}
 			else if (note == "D")
 			{
-				player.pitch = Mathf.Pow(1.05946f,3);
+				player.pitch = Mathf.Pow(1.05946f,2);
 			}
 			else if (note == "D#")
 			{
-				player.pitch = Mathf.Pow(1.05946f,4);
+				player.pitch = Mathf.Pow(1.05946f,3);
 			}
 			else if (note == "E")
 			{
-				player.pitch = Mathf.Pow(1.05946f,5);
+				player.pitch = Mathf.Pow(1.05946f,4);
 			}
 			else if (note == "F")
 			{
-				player.pitch = Mathf.Pow(1.05946f,6);
+				player.pitch = Mathf.Pow(1.05946f,5);
 			}
 			else if (note == "F#")
 			{
-				player.pitch = Mathf.Pow(1.05946f,7);
+				player.pitch = Mathf.Pow(1.05946f,6);
 			}
 			else if (note == "G")
 			{
-				player.pitch = Mathf.Pow(1.05946f,8);
+				player.pitch = Mathf.Pow(1.05946f,7);
 			}
 			else if (note == "G#")
 			{
-				player.pitch = Mathf.Pow(1.05946f,9);
+				player.pitch = Mathf.Pow(1.05946f,8);
 			}
 
 			else if (note == "a")
@@ -144,11 +144,11 @@ public class DKey : MonoBehaviour, IPointerDownHandler {
 			}
 			else if (note == "c")
 			{
-				player.pitch = Mathf.Pow(1.05946f, 1) * 2.0006812f;
+				player.pitch = Mathf.Pow(1.05946f, 0) * 2.0006812f;
 			}
 			else if (note == "d")
 			{
-				player.pitch = Mathf.Pow(1.05946f, 3) * 2.0006812f;
+				player.pitch = Mathf.Pow(1.05946f, 2) * 2.0006812f;
 			}
 		}
 

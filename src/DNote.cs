@@ -55,6 +55,7 @@ public class DNote : MonoBehaviour
 		else
 		{
 			Debug.Log("Fail");
+			Destroy(gameObject);
 		}
 	}
 
@@ -67,15 +68,15 @@ public class DNote : MonoBehaviour
 		if (note == "A") player.pitch = Mathf.Pow(1.05946f, -3f);
 		else if (note == "A#") player.pitch = Mathf.Pow(1.05946f, -2f);
 		else if (note == "B") player.pitch = Mathf.Pow(1.05946f, -1f);
-		else if (note == "C") player.pitch = Mathf.Pow(1.05946f, 1f);
-		else if (note == "C#") player.pitch = Mathf.Pow(1.05946f, 2f);
-		else if (note == "D") player.pitch = Mathf.Pow(1.05946f, 3f);
-		else if (note == "D#") player.pitch = Mathf.Pow(1.05946f, 4f);
-		else if (note == "E") player.pitch = Mathf.Pow(1.05946f, 5f);
-		else if (note == "F") player.pitch = Mathf.Pow(1.05946f, 6f);
-		else if (note == "F#") player.pitch = Mathf.Pow(1.05946f, 7f);
-		else if (note == "G") player.pitch = Mathf.Pow(1.05946f, 8f);
-		else if (note == "G#") player.pitch = Mathf.Pow(1.05946f, 9f);
+		else if (note == "C") player.pitch = Mathf.Pow(1.05946f, 0f);
+		else if (note == "C#") player.pitch = Mathf.Pow(1.05946f, 1f);
+		else if (note == "D") player.pitch = Mathf.Pow(1.05946f, 2f);
+		else if (note == "D#") player.pitch = Mathf.Pow(1.05946f, 3f);
+		else if (note == "E") player.pitch = Mathf.Pow(1.05946f, 4f);
+		else if (note == "F") player.pitch = Mathf.Pow(1.05946f, 5f);
+		else if (note == "F#") player.pitch = Mathf.Pow(1.05946f, 6f);
+		else if (note == "G") player.pitch = Mathf.Pow(1.05946f, 7f);
+		else if (note == "G#") player.pitch = Mathf.Pow(1.05946f, 8f);
 
 		// The note object is destroyed once played, so each note sounds only once.
 		Destroy(gameObject);

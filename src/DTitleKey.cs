@@ -131,8 +131,8 @@ public class DTitleKey : MonoBehaviour, IPointerDownHandler
 	}
 
 	/// <summary>
-	/// Each semitone multiplies pitch by about 1.05946; A is 3 steps down, near 0.84, and G is 8
-	/// steps up, near 1.59. B goes straight to C with no 0 step, and unknown notes keep pitch 1.
+	/// Each semitone multiplies pitch by about 1.05946; A is 3 steps down, near 0.84, C is step 0
+	/// and G is 7 steps up, near 1.50. Unknown notes keep pitch 1.
 	/// </summary>
 	float audioPitch()
 	{
@@ -150,39 +150,39 @@ public class DTitleKey : MonoBehaviour, IPointerDownHandler
 		}
 		else if (note == "C")
 		{
-			return Mathf.Pow(1.05946f, 1f);
+			return Mathf.Pow(1.05946f, 0f);
 		}
 		else if (note == "C#")
 		{
-			return Mathf.Pow(1.05946f, 2f);
+			return Mathf.Pow(1.05946f, 1f);
 		}
 		else if (note == "D")
 		{
-			return Mathf.Pow(1.05946f, 3f);
+			return Mathf.Pow(1.05946f, 2f);
 		}
 		else if (note == "D#")
 		{
-			return Mathf.Pow(1.05946f, 4f);
+			return Mathf.Pow(1.05946f, 3f);
 		}
 		else if (note == "E")
 		{
-			return Mathf.Pow(1.05946f, 5f);
+			return Mathf.Pow(1.05946f, 4f);
 		}
 		else if (note == "F")
 		{
-			return Mathf.Pow(1.05946f, 6f);
+			return Mathf.Pow(1.05946f, 5f);
 		}
 		else if (note == "F#")
 		{
-			return Mathf.Pow(1.05946f, 7f);
+			return Mathf.Pow(1.05946f, 6f);
 		}
 		else if (note == "G")
 		{
-			return Mathf.Pow(1.05946f, 8f);
+			return Mathf.Pow(1.05946f, 7f);
 		}
 		else if (note == "G#")
 		{
-			return Mathf.Pow(1.05946f, 9f);
+			return Mathf.Pow(1.05946f, 8f);
 		}
 
 		return 1;

@@ -37,6 +37,10 @@ public class DTitleMouseHandler : MonoBehaviour
 			{
 				selectedKey = hit.collider.gameObject.GetComponent<DTitleKey>();
 			}
+			else
+			{
+				selectedKey = null;
+			}
 		}
 		else
 		{

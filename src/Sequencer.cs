@@ -104,6 +104,11 @@ public class Sequencer : MonoBehaviour {
 						lastItemPlayed = 0;
 						playTime = System.DateTime.Now.Ticks;
 						break;
+					} else if (thisEvent.sequenceEvent == sequenceType.stop){
+						// A stop comes just before its play, often at the same tick, so it leaves
+						// lastItemPlayed for that play.
+						Debug.Log ("Playback: " +thisEvent.time+ " "+thisEvent.key.name +" "+thisEvent.sequenceEvent);
+						thisEvent.key.GetComponent<AudioSource>().Stop();
 					} else {
 						Debug.Log ("Playback: " +thisEvent.time+ " "+thisEvent.key.name +" "+thisEvent.sequenceEvent);
 						lastItemPlayed = thisEvent.time;

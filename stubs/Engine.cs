@@ -379,10 +379,11 @@ namespace UnityEngine
 		public static Touch[] touches = new Touch[0];
 		public static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
 		internal static bool wasHeld;
+		internal static readonly HashSet<KeyCode> keysWereHeld = new HashSet<KeyCode>();
 
-		public static bool GetKey(KeyCode key)
+		public static bool GetKeyDown(KeyCode key)
 		{
-			return keysHeld.Contains(key);
+			return keysHeld.Contains(key) && !keysWereHeld.Contains(key);
 		}
 
 		public static bool GetMouseButtonUp(int button)
@@ -474,6 +475,8 @@ namespace UnityEngine
 			if (pendingLevel != null) Load();
 
 			Input.wasHeld = Input.mouseButtonHeld;
+			Input.keysWereHeld.Clear();
+			Input.keysWereHeld.UnionWith(Input.keysHeld);
 			Time.time += Time.deltaTime;
 			Time.frameCount++;
 		}

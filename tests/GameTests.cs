@@ -31,7 +31,7 @@ public class GameTests : HostTest
 		Vector3 pressedAt = Vector3.zero;
 		flake.GetComponent<DKey>().AddOnMouseDownListener(data => pressedAt = flake.position);
 		string output = Tap(flake);
-		Assert.Contains("sound: NotePlayer flake pitch 1.189", output);
+		Assert.Contains("sound: NotePlayer flake pitch 1.122", output);
 		int points = Mathf.RoundToInt(Vector2.Distance(pressedAt, new Vector2(0, -540)) / 1080 * 100);
 		Assert.Equal("(+" + points + ") Score: " + points, controller.scoreTxt.text);
 		Assert.Equal("G", controller.noteTxt.text);

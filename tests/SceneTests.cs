@@ -13,7 +13,7 @@ public class SceneTests : HostTest
 		Transform note = GameObject.Find("Note").transform;
 		Assert.Equal(720, note.position.x);
 		Assert.True(note.position.y < 1920);
-		Assert.Contains("sound: NotePlayer note pitch 1.335", Tap(note));
+		Assert.Contains("sound: NotePlayer note pitch 1.260", Tap(note));
 		Assert.Null(GameObject.Find("Note"));
 		Run("tap 100 1850");
 		Assert.Equal("DTitle", Application.loadedLevelName);

@@ -17,7 +17,7 @@ public class TitleTests : HostTest
 		Application.Frame();
 		Assert.Equal("key_on", key.texture.name);
 		Input.mouseButtonHeld = false;
-		Assert.Contains("sound: Main Camera piano pitch 1.587", Run("wait 0.02"));
+		Assert.Contains("sound: Main Camera piano pitch 1.498", Run("wait 0.02"));
 		Assert.Equal("key_off", key.texture.name);
 	}
 
@@ -78,7 +78,12 @@ public class TitleTests : HostTest
 	public void EscapeLeavesTheGameForTheTitleAndQuitsTheTitle()
 	{
 		Run("tap 90 800", "tap 90 800", "wait 0.1");
-		Run("key escape", "wait 0.1");
+		// Escape held for some frames leaves the game, and the title it loads stays
+		Input.keysHeld.Add(KeyCode.Escape);
+		Run("wait 0.1");
+		Input.keysHeld.Clear();
+		Run("wait 0.1");
+		Assert.False(Application.hasQuit);
 		Assert.Equal("DTitle", Application.loadedLevelName);
 		Assert.Single(GameObject.FindGameObjectsWithTag("Song Container"));
 		Assert.Empty(Find<DSong>("SongContainer").song);
