@@ -20,7 +20,7 @@ public class GameTests : HostTest
 		return Enumerable.Range(0, 8).Select(controller.keys[row].GetChild).Single(k => k.GetComponent<DKey>().isBlack);
 	}
 
-	// Job 5, with the score formula and a listener hearing the press
+	// Also checks the score formula and a listener hearing the press
 	[Fact]
 	public void RightFlakeSoundsScoresAndMovesThePassedRowToTheTop()
 	{
@@ -62,7 +62,6 @@ public class GameTests : HostTest
 		Assert.Equal(2, controller.lastToTop);
 	}
 
-	// Job 6
 	[Fact]
 	public void WrongFlakeOrTheLineOpensTheFailMenu()
 	{
@@ -84,7 +83,7 @@ public class GameTests : HostTest
 		Assert.NotNull(GameObject.Find("FailMenu"));
 	}
 
-	// Job 7, with the coin rounding
+	// Also checks the coin rounding
 	[Fact]
 	public void ContinueCostsCoinsAndHomeBanksTheScore()
 	{

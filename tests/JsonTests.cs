@@ -6,7 +6,6 @@ using Xunit;
 
 public class JsonTests
 {
-	// Job 12
 	[Fact]
 	public void JsonHelpersEncodeAndDecode()
 	{

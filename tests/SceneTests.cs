@@ -5,7 +5,6 @@ using Xunit;
 
 public class SceneTests : HostTest
 {
-	// Job 9
 	[Fact]
 	public void NotesFallInTheirColumnAndSoundWhenTapped()
 	{
@@ -19,7 +18,6 @@ public class SceneTests : HostTest
 		Assert.Equal("DTitle", Application.loadedLevelName);
 	}
 
-	// Job 10
 	[Fact]
 	public void MidiKeysSendNoteOnAndNoteOff()
 	{
@@ -32,7 +30,7 @@ public class SceneTests : HostTest
 		Assert.Contains("midi: 81 61 0", Run("touch 202 800 ended"));
 	}
 
-	// Job 11, with the tap that ends a recording and playback looping to its start
+	// Also checks the tap that ends a recording and playback looping to its start
 	[Fact]
 	public void PadsRecordAndPlayBackInALoop()
 	{

@@ -5,7 +5,6 @@ using Xunit;
 
 public class TitleTests : HostTest
 {
-	// Job 1
 	[Fact]
 	public void KeySoundsAtItsPitchAndShowsOnTexWhilePressed()
 	{
@@ -21,7 +20,7 @@ public class TitleTests : HostTest
 		Assert.Equal("key_off", key.texture.name);
 	}
 
-	// Job 1: moving off the key while held cancels the press
+	// Moving off the key while held cancels the press
 	[Fact]
 	public void ReleaseOffTheKeyDoesNothing()
 	{
@@ -37,7 +36,6 @@ public class TitleTests : HostTest
 		Assert.Equal("key_off", Object.FindObjectsOfType<DTitleKey>()[4].GetComponent<RawImage>().texture.name);
 	}
 
-	// Job 2
 	[Fact]
 	public void SongListOpensAndBackReturns()
 	{
@@ -49,7 +47,6 @@ public class TitleTests : HostTest
 		Assert.Null(GameObject.Find("SongLoaders"));
 	}
 
-	// Job 3
 	[Fact]
 	public void SongKeyFillsTheContainerAndLoadsTheGame()
 	{
@@ -61,7 +58,6 @@ public class TitleTests : HostTest
 		Assert.Equal("E", Find<Text>("Note").text);
 	}
 
-	// Job 4
 	[Fact]
 	public void SceneKeysLoadTheirScenes()
 	{
@@ -73,7 +69,6 @@ public class TitleTests : HostTest
 		Assert.Equal("Piano", Application.loadedLevelName);
 	}
 
-	// Job 8
 	[Fact]
 	public void EscapeLeavesTheGameForTheTitleAndQuitsTheTitle()
 	{
@@ -91,7 +86,7 @@ public class TitleTests : HostTest
 		Assert.True(Application.hasQuit);
 	}
 
-	// Job 8: a banner on the title; the interstitial is fetched only after adTimer seconds away
+	// A banner on the title; the interstitial is fetched only after adTimer seconds away
 	// from it, and the title shows it and starts counting again
 	[Fact]
 	public void AdsFollowTheTimer()
