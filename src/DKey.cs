@@ -64,7 +64,7 @@ public class DKey : MonoBehaviour, IPointerDownHandler {
 	{       
 		rotSpeed = Random.Range(-20,20);
 		// Random.Range with ints excludes the upper bound, so the index stays within the list.
-		int randSnow = Mathf.RoundToInt(Random.Range(0,main.snowflakeList.Count));
+		int randSnow = Random.Range(0,main.snowflakeList.Count);
 		img.texture = main.snowflakeList[randSnow];
 	}
 

@@ -95,8 +95,7 @@ public class DKeyController : MonoBehaviour
 	public void AddScore(int amount)
 	{
 		score += amount;
-		string text = "(+" + amount + ") Score: " + score;
-		scoreTxt.text = text;
+		scoreTxt.text = "(+" + amount + ") Score: " + score;
 	}
 
 	public void SetScore()

@@ -36,7 +36,7 @@ public class DNoteFaller : MonoBehaviour
 
 	public void DropNote (string sound, float speed)
 	{
-		GameObject newNote = Instantiate(note) as GameObject;
+		GameObject newNote = Instantiate(note);
 		newNote.transform.SetParent(noteParent);
 		// Notes start at the top of the screen; DNote.Start then moves them to the right column.
 		newNote.transform.position = new Vector2(0, Screen.height);

@@ -41,8 +41,7 @@ public class Sequencer : MonoBehaviour {
 			playButton.SetActive(false);
 			Debug.Log("Start Time :" +startTime);
 			state = sequencerState.recording;
-			UISprite sprite = recordButton.GetComponentInChildren<UISprite>();
-			sprite.spriteName = "record_button_lit";
+			recordButton.GetComponentInChildren<UISprite>().spriteName = "record_button_lit";
 			
 		} else if (state== sequencerState.recording){
 			// The finish marker needs a GameObject with a name because playback logs key.name.
@@ -51,8 +50,7 @@ public class Sequencer : MonoBehaviour {
 			Debug.Log("Stop record");
 			state = sequencerState.idle;
 			playButton.SetActive(true);
-			UISprite sprite = recordButton.GetComponentInChildren<UISprite>();
-			sprite.spriteName = "record_button";
+			recordButton.GetComponentInChildren<UISprite>().spriteName = "record_button";
 		}
 	}
 	
@@ -64,15 +62,13 @@ public class Sequencer : MonoBehaviour {
 			Debug.Log("Start Time :" +playTime);
 			state = sequencerState.playing;
 			lastItemPlayed = 0;
-			UISprite sprite = playButton.GetComponentInChildren<UISprite>();
-			sprite.spriteName = "play_button_lit";
+			playButton.GetComponentInChildren<UISprite>().spriteName = "play_button_lit";
 			
 		} else if (state == sequencerState.playing){
 			Debug.Log("Stop play");
 			state = sequencerState.idle;
 			 recordButton.SetActive(true);
-			UISprite sprite = playButton.GetComponentInChildren<UISprite>();
-			sprite.spriteName = "play_button";
+			playButton.GetComponentInChildren<UISprite>().spriteName = "play_button";
 		}
 	}
 	
@@ -88,11 +84,7 @@ public class Sequencer : MonoBehaviour {
 			// Each frame fires every event whose offset has passed since playTime but is later
 			// than lastItemPlayed, which relies on tune being in recorded time order.
 			foreach (EventStore thisEvent in tune){
-				long			ticks;
-				long 			timeSoFar;
-				System.DateTime now = System.DateTime.Now;
-				ticks = now.Ticks;
-				timeSoFar = ticks - playTime;
+				long timeSoFar = System.DateTime.Now.Ticks - playTime;
 				// Events with time 0 or equal to an earlier one never play, since the check needs
 				// time strictly greater than lastItemPlayed.
 				if (thisEvent.time <=timeSoFar && thisEvent.time > lastItemPlayed){
@@ -113,8 +105,7 @@ public class Sequencer : MonoBehaviour {
 						Debug.Log ("Playback: " +thisEvent.time+ " "+thisEvent.key.name +" "+thisEvent.sequenceEvent);
 						lastItemPlayed = thisEvent.time;
 						thisEvent.key.GetComponent<AudioSource>().Play();
-						TweenPosition thisTween = thisEvent.key.GetComponentInChildren<TweenPosition>();
-						thisTween.Play(true);
+						thisEvent.key.GetComponentInChildren<TweenPosition>().Play(true);
 					}
 				}
 

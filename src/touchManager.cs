@@ -16,10 +16,9 @@ public class touchManager: MonoBehaviour {
 	    //play the keyboard note
 		if (!go.GetComponent<AudioSource>().isPlaying){
 
-			TweenPosition thisTween = go.GetComponentInChildren<TweenPosition>();
 			go.GetComponent<AudioSource>().Stop();
 			go.GetComponent<AudioSource>().Play();
-			thisTween.Play(true);
+			go.GetComponentInChildren<TweenPosition>().Play(true);
 			theSequencer.AddEvent(go,System.DateTime.Now.Ticks,Sequencer.sequenceType.play);
 			
 		}
@@ -37,8 +36,7 @@ public class touchManager: MonoBehaviour {
 		go.GetComponent<AudioSource>().Play();
 		theSequencer.AddEvent(go,System.DateTime.Now.Ticks,Sequencer.sequenceType.play);
 		
-		TweenPosition thisTween = go.GetComponentInChildren<TweenPosition>();
-		thisTween.Play(true);
+		go.GetComponentInChildren<TweenPosition>().Play(true);
 			
 	}
 	
@@ -47,14 +45,12 @@ public class touchManager: MonoBehaviour {
 
 		Ray ray;
 		RaycastHit raycastHit;
-		int len = 0;
 		foreach( Touch t in Input.touches )
 		{
 			// Touches that begin restart the pad, while moved touches use PlayKey so sliding over
 			// pads plays each one.
 			if( t.phase == TouchPhase.Began)
 			{
-				len ++;
 				ray = thisCamera.ScreenPointToRay(new Vector3(t.position.x,t.position.y,0));
 				
 				if( Physics.Raycast( ray, out raycastHit, Mathf.Infinity, eventReceiverMask ) )
