@@ -117,7 +117,7 @@ public class Sequencer : MonoBehaviour {
 	/// Only records while recording; times are stored as ticks since startTime, e.g. a tap 0.5 s in
 	/// stores 5,000,000.
 	/// </summary>
-	public void  AddEvent(GameObject keyNumber, long tick, sequenceType sequenceEvent){
+	public void  AddEvent(GameObject key, long tick, sequenceType sequenceEvent){
 	
 		if (state != sequencerState.recording) return;
 		
@@ -126,7 +126,7 @@ public class Sequencer : MonoBehaviour {
 		Debug.Log("Add Event");
 		EventStore newItem = new EventStore();
 		newItem.time = tick - startTime;
-		newItem.key = keyNumber;
+		newItem.key = key;
 		newItem.sequenceEvent = sequenceEvent;
 		tune.Add(newItem);
 		Debug.Log (newItem.time +": "+newItem.key.name+" "+newItem.sequenceEvent);
