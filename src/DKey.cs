@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 
 public class DKey : MonoBehaviour, IPointerDownHandler {
 
-	bool isBlack_;
+	bool isHighlighted_;
 	public AudioClip clip;
 	public string note;
 	public GameObject explode;
@@ -13,11 +13,11 @@ public class DKey : MonoBehaviour, IPointerDownHandler {
 	public List<System.Action<PointerEventData>> OnMouseDownListeners = new List<System.Action<PointerEventData>>();
 
 
-	public bool isBlack {
-		get { return isBlack_; }
+	public bool isHighlighted {
+		get { return isHighlighted_; }
 		set {
-			isBlack_ = value;
-			if(isBlack_ == false)
+			isHighlighted_ = value;
+			if(isHighlighted_ == false)
 			{
 				Color hide = new Color(0,0,0,0);
 				img.color = hide;
@@ -79,7 +79,7 @@ public class DKey : MonoBehaviour, IPointerDownHandler {
 
 	public void PlayNote()
 	{
-		if (isBlack) // Only play notes if it's not blank
+		if (isHighlighted) // Only play notes if it's not blank
 		{
 			player.PlayOneShot(clip);
 
@@ -160,7 +160,7 @@ public class DKey : MonoBehaviour, IPointerDownHandler {
 		// ------------------------------
 
 		// Turn the played note into a transparent image
-		isBlack = false; // Bool to differentiate from tapped 
+		isHighlighted = false; // Bool to differentiate from tapped 
 		// ---------------------------------------------
 
 		// Make points more valuable closer to the center of the screen

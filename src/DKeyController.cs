@@ -56,7 +56,7 @@ public class DKeyController : MonoBehaviour
 
 		for (int i = 0; i < keys[0].childCount; i++)
 		{
-			keys[0].GetChild(i).GetComponent<DKey>().isBlack = false;
+			keys[0].GetChild(i).GetComponent<DKey>().isHighlighted = false;
 		}
 	}
 
@@ -111,7 +111,7 @@ public class DKeyController : MonoBehaviour
 
 		// Only the row after nextToTop (wrapping 7 to 0) with its highlighted key counts; any
 		// other key or row ends the run.
-		if (keys[nextToTop < keys.Length - 1 ? nextToTop + 1 : 0] == parent && thisButton.isBlack)
+		if (keys[nextToTop < keys.Length - 1 ? nextToTop + 1 : 0] == parent && thisButton.isHighlighted)
 		{
 			// The tapped-past row jumps to 82 units above the current top row, so the ring never
 			// runs out of rows.
@@ -152,7 +152,7 @@ public class DKeyController : MonoBehaviour
 	{
 		for (int i = 0; i < root.childCount; i++)
 		{
-			root.GetChild(i).GetComponent<DKey>().isBlack = false;
+			root.GetChild(i).GetComponent<DKey>().isHighlighted = false;
 		}
 
 		// Lowercase letters and sharps share keys with other letters, so a song may use only these
@@ -164,7 +164,7 @@ public class DKeyController : MonoBehaviour
 				if (root.GetChild(i).name == "Hex")
 				{
 					root.GetChild(i).GetComponent<DKey>().note = song[noteNumber];
-					root.GetChild(i).GetComponent<DKey>().isBlack = true;
+					root.GetChild(i).GetComponent<DKey>().isHighlighted = true;
 				}
 			}
 		}
@@ -175,7 +175,7 @@ public class DKeyController : MonoBehaviour
 				if (root.GetChild(i).name == "Hex (1)")
 				{
 					root.GetChild(i).GetComponent<DKey>().note = song[noteNumber];
-					root.GetChild(i).GetComponent<DKey>().isBlack = true;
+					root.GetChild(i).GetComponent<DKey>().isHighlighted = true;
 				}
 			}
 		}
@@ -186,7 +186,7 @@ public class DKeyController : MonoBehaviour
 				if (root.GetChild(i).name == "Hex (2)")
 				{
 					root.GetChild(i).GetComponent<DKey>().note = song[noteNumber];
-					root.GetChild(i).GetComponent<DKey>().isBlack = true;
+					root.GetChild(i).GetComponent<DKey>().isHighlighted = true;
 				}
 			}
 		}
@@ -197,7 +197,7 @@ public class DKeyController : MonoBehaviour
 				if (root.GetChild(i).name == "Hex (3)")
 				{
 					root.GetChild(i).GetComponent<DKey>().note = song[noteNumber];
-					root.GetChild(i).GetComponent<DKey>().isBlack = true;
+					root.GetChild(i).GetComponent<DKey>().isHighlighted = true;
 				}
 			}
 		}
@@ -208,7 +208,7 @@ public class DKeyController : MonoBehaviour
 				if (root.GetChild(i).name == "Hex (4)")
 				{
 					root.GetChild(i).GetComponent<DKey>().note = song[noteNumber];
-					root.GetChild(i).GetComponent<DKey>().isBlack = true;
+					root.GetChild(i).GetComponent<DKey>().isHighlighted = true;
 				}
 			}
 		}
@@ -219,7 +219,7 @@ public class DKeyController : MonoBehaviour
 				if (root.GetChild(i).name == "Hex (5)")
 				{
 					root.GetChild(i).GetComponent<DKey>().note = song[noteNumber];
-					root.GetChild(i).GetComponent<DKey>().isBlack = true;
+					root.GetChild(i).GetComponent<DKey>().isHighlighted = true;
 				}
 			}
 		}
@@ -230,7 +230,7 @@ public class DKeyController : MonoBehaviour
 				if (root.GetChild(i).name == "Hex (6)")
 				{
 					root.GetChild(i).GetComponent<DKey>().note = song[noteNumber];
-					root.GetChild(i).GetComponent<DKey>().isBlack = true;
+					root.GetChild(i).GetComponent<DKey>().isHighlighted = true;
 				}
 			}
 		}
@@ -241,7 +241,7 @@ public class DKeyController : MonoBehaviour
 				if (root.GetChild(i).name == "Hex (-1)")
 				{
 					root.GetChild(i).GetComponent<DKey>().note = song[noteNumber];
-					root.GetChild(i).GetComponent<DKey>().isBlack = true;
+					root.GetChild(i).GetComponent<DKey>().isHighlighted = true;
 				}
 			}
 		}
