@@ -79,7 +79,7 @@ public static class Scenes
 		controller.speed = 100;
 		AudioClip clip = new AudioClip("flake", 1);
 		string[] names = { "Hex (-1)", "Hex", "Hex (1)", "Hex (2)", "Hex (3)", "Hex (4)", "Hex (5)", "Hex (6)" };
-		for (int row = 0; row < 8; row++)
+		for (int row = 0; row < controller.keys.Length; row++)
 		{
 			GameObject rowObject = Make("Row " + row, 0, 600 + 82 * row, player);
 			controller.keys[row] = rowObject.transform;

@@ -17,7 +17,7 @@ public class GameTests : HostTest
 
 	Transform Highlighted(int row)
 	{
-		return Enumerable.Range(0, 8).Select(controller.keys[row].GetChild).Single(k => k.GetComponent<DKey>().isHighlighted);
+		return Enumerable.Range(0, controller.keys[row].childCount).Select(controller.keys[row].GetChild).Single(k => k.GetComponent<DKey>().isHighlighted);
 	}
 
 	// Also checks the score formula and a listener hearing the press
@@ -50,7 +50,7 @@ public class GameTests : HostTest
 		StartSong("a", "C#", "d", "F#", "g");
 		string[] keys = Enumerable.Range(1, 7).Select(row => Highlighted(row).name).ToArray();
 		Assert.Equal(new[] { "Hex", "Hex (2)", "Hex (3)", "Hex (5)", "Hex (-1)", "Hex", "Hex (2)" }, keys);
-		Assert.DoesNotContain(Enumerable.Range(0, 8), k => controller.keys[0].GetChild(k).GetComponent<DKey>().isHighlighted);
+		Assert.DoesNotContain(Enumerable.Range(0, controller.keys[0].childCount), k => controller.keys[0].GetChild(k).GetComponent<DKey>().isHighlighted);
 	}
 
 	[Fact]
