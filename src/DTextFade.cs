@@ -2,14 +2,14 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 
+/// <summary>
+/// Fades the text in to full opacity, holds it 0.3 seconds, then fades it out.
+/// </summary>
 public class DTextFade : MonoBehaviour
 {
 	public bool fadeIn;
 	public float speed;
 
-	/// <summary>
-	/// Fades the text in to full opacity, holds it 0.3 seconds, then fades it out.
-	/// </summary>
 	Text text;
 	Color colour;
 	/// <summary>
