@@ -31,16 +31,9 @@ public class DTitleMouseHandler : MonoBehaviour
 		// A zero-direction ray only picks up the 2D collider under the pointer, and only objects
 		// named "Key" are selected.
 		hit = Physics2D.Raycast(Input.mousePosition, Vector2.zero);
-		if (hit.collider != null)
+		if (hit.collider != null && hit.collider.gameObject.name == "Key")
 		{
-			if (hit.collider.gameObject.name == "Key")
-			{
-				selectedKey = hit.collider.gameObject.GetComponent<DTitleKey>();
-			}
-			else
-			{
-				selectedKey = null;
-			}
+			selectedKey = hit.collider.gameObject.GetComponent<DTitleKey>();
 		}
 		else
 		{
